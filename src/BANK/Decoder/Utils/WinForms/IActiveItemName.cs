@@ -1,0 +1,8 @@
+namespace Telbetec.JrnDecoderHU
+{
+	interface IActiveItemName
+		{
+		string ToString();
+		bool Active { get; set; }
+		}
+}

@@ -1,0 +1,9 @@
+using System.Xml;
+
+namespace Telbetec.JrnDecoderHU
+{
+	interface IProcessXml
+	{
+		void Process(XmlDocument xmlDoc);
+	}
+}
