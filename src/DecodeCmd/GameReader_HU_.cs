@@ -1,13 +1,13 @@
 using System.Xml;
-namespace JournalDecodeCmd.Contracts
+namespace JournalDecode
 {
-    internal interface IXmlLoadable
+    internal interface ILicenseFilter
     {
-        void Load(XmlDocument document);
+        void Apply(XmlDocument document);
     }
-    internal interface IFlaggedEntry
+    internal interface IElementItem
     {
         string ToString();
-        bool IsSet { get; set; }
+        bool Visible { get; set; }
     }
 }

@@ -50,7 +50,7 @@ namespace JournalDecode
 
             if (경로.Contains("*"))
             {
-                int separatorIndex = 경로.LastIndexOf('\\');
+                int separatorIndex = 경로.LastIndexOfAny(new[] { '\\', '/' });
                 폴더 = separatorIndex < 0 ? "." : 경로.Remove(separatorIndex);
                 파일 = Path.GetFileName(경로);
 

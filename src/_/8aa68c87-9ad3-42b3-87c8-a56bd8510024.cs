@@ -13,8 +13,8 @@ namespace JournalDecode
     /// </summary>
     internal static class JournalDecoder
     {
-        private const string ProductCode = "138306";
-        private const string ExtraProductCode = "";
+        private const string ProductCode = "CM";
+        private const string ExtraProductCode = "CT";
         private const string Marker = "TELBETEC(21 ";
 
         private static string ToProductLetters(int 대상)
@@ -728,7 +728,7 @@ namespace JournalDecode
             }
             else
             {
-                return StringTable.ClosingTagStart() + tag.Substring(1, end - 1) + "";
+                return StringTable.ClosingTagStart() + tag.Substring(1, end - 1) + StringTable.Text36();
             }
         }
 

@@ -73,7 +73,7 @@ namespace JournalDecode
             {
                 if (!entry.Visible)
                 {
-                    removal.Append("METADATA").Append(entry.Name).Append('|');
+                    removal.Append(StringTable.NestedPathPrefix()).Append(entry.Name).Append('|');
                 }
             }
 
@@ -145,7 +145,7 @@ namespace JournalDecode
                 namespaces.AddNamespace("ns",
                     문서.DocumentElement.NamespaceURI);
 
-                string query = PatternQualifier.AddPrefix(path, "ns"); // 네임스페이스가 명시되지 않았다면 기본 네임스페이스 사용
+                string query = Telbetec.Utils.XML.XmlSupport.FixupXpath(path, "ns"); // 네임스페이스가 명시되지 않았다면 기본 네임스페이스 사용
                 foreach (XmlNode node in 문서.DocumentElement.SelectNodes(query, namespaces))
                 {
                     XmlNode parent = node.ParentNode;

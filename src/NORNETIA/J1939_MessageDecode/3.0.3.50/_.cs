@@ -1,11 +1,11 @@
-namespace 물 {
+namespace JournalDecode {
     using System;
     internal class JournalDecodeCommand {
         private static bool usageShown;
         private static bool errorOccurred;
         private static bool skipUpToDate;
         private static string outputDirectory;
-        private static 묍 filter;
+        private static License filter;
         private static string decodeParameter1;
         private static string decodeParameter2;
         private enum OutputKind {
@@ -21,7 +21,7 @@ namespace 물 {
             }
             return value.Replace(',', '|');
         }
-        internal static void Run(string[] args) {
+        internal static void Main(string[] args) {
             bool recursive = false;
             bool rawMode = false;
             bool? decodeText = null;
@@ -41,86 +41,86 @@ namespace 물 {
                         continue;
                     }
                     string option = args[index].ToLower();
-                    if (option == a.h.묱() || option == a.h.뭪() || option == a.h.뭡() || option == a.h.뭹()
-                        || option == a.h.뭱() || option == a.h.뭽() || option == a.h.뭌() || option == a.h.뮁()) {
+                    if (option == StringTable.Text44() || option == StringTable.Text45() || option == StringTable.Text46() || option == StringTable.Text47()
+                        || option == StringTable.Text48() || option == StringTable.Text49() || option == StringTable.Text50() || option == StringTable.Text51()) {
                         index++;
                         if (index < args.Length) {
                             outputDirectory = args[index];
                         }
                         continue;
                     }
-                    if (option == a.h.묫() || option == a.h.뭲() || option == a.h.뭅() || option == a.h.묝()
-                        || option == a.h.뭘()) {
+                    if (option == StringTable.Text52() || option == StringTable.Text53() || option == StringTable.Text54() || option == StringTable.Text55()
+                        || option == StringTable.Text56()) {
                         skipUpToDate = true;
                         continue;
                     }
-                    if (option == a.h.뭝() || option == a.h.무() || option == a.h.뭢() || option == a.h.뭃()
-                        || option == a.h.묩() || option == a.h.뭍() || option == a.h.묉()) {
+                    if (option == StringTable.Text57() || option == StringTable.Text58() || option == StringTable.Text59() || option == StringTable.Text60()
+                        || option == StringTable.Text61() || option == StringTable.Text62() || option == StringTable.Text63()) {
                         ShowUsage();
                         continue;
                     }
-                    if (option == a.h.묯() || option == a.h.뭮() || option == a.h.뮆() || option == a.h.묰()
-                        || option == a.h.묣() || option == a.h.뭯() || option == a.h.뮄() || option == a.h.묹()
-                        || option == a.h.묐() || option == a.h.묤() || option == a.h.묟()) {
+                    if (option == StringTable.Text64() || option == StringTable.Text65() || option == StringTable.Text66() || option == StringTable.Text67()
+                        || option == StringTable.Text68() || option == StringTable.Text69() || option == StringTable.Text70() || option == StringTable.Text71()
+                        || option == StringTable.Text72() || option == StringTable.Text73() || option == StringTable.Text74()) {
                         if (filter == null) {
-                            filter = new 묍();
+                            filter = new License();
                         }
                         index++;
                         if (index < args.Length) {
-                            filter.ac = NormalizeFilter(args[index], true);
+                            filter.ShownElements = NormalizeFilter(args[index], true);
                         }
                         continue;
                     }
-                    if (option == a.h.뭐() || option == a.h.뭞() || option == a.h.뭴() || option == a.h.뭜()
-                        || option == a.h.묬() || option == a.h.묻() || option == a.h.뭤() || option == a.h.뭎()
-                        || option == a.h.묨() || option == a.h.뭣() || option == a.h.뭁()) {
+                    if (option == StringTable.Text75() || option == StringTable.Text76() || option == StringTable.Text77() || option == StringTable.Text78()
+                        || option == StringTable.Text79() || option == StringTable.Text80() || option == StringTable.Text81() || option == StringTable.Text82()
+                        || option == StringTable.Text83() || option == StringTable.Text84() || option == StringTable.Text85()) {
                         if (filter == null) {
-                            filter = new 묍();
+                            filter = new License();
                         }
                         index++;
                         if (index < args.Length) {
-                            filter.ad = NormalizeFilter(args[index], false);
+                            filter.HiddenElements = NormalizeFilter(args[index], false);
                         }
                         continue;
                     }
-                    if (option == a.h.묥() || option == a.h.묑() || option == a.h.뭖() || option == a.h.뭫()
-                        || option == a.h.뭰()) {
+                    if (option == StringTable.Text86() || option == StringTable.Text87() || option == StringTable.Text88() || option == StringTable.Text89()
+                        || option == StringTable.Text90()) {
                         recursive = true;
                         continue;
                     }
-                    if (option == a.h.뭛() || option == a.h.묖()) {
+                    if (option == StringTable.Text91() || option == StringTable.Text92()) {
                         index++;
                         if (index < args.Length) {
                             decodeParameter1 = args[index];
                         }
                         continue;
                     }
-                    if (option == a.h.뭓() || option == a.h.묚()) {
+                    if (option == StringTable.Text93() || option == StringTable.Text94()) {
                         index++;
                         if (index < args.Length) {
                             decodeParameter2 = args[index];
                         }
                         continue;
                     }
-                    if (option == a.h.문() || option == a.h.뭷() || option == a.h.뭬()) {
+                    if (option == StringTable.Text95() || option == StringTable.Text96() || option == StringTable.Text97()) {
                         decodeText = true;
                         continue;
                     }
-                    if (option == a.h.묊() || option == a.h.묧() || option == a.h.뮅()) {
+                    if (option == StringTable.Text98() || option == StringTable.Text99() || option == StringTable.Text100()) {
                         rawMode = true;
                         continue;
                     }
-                    if (option == a.h.묽() || option == a.h.뭦() || option == a.h.뭗()) {
+                    if (option == StringTable.Text101() || option == StringTable.Text102() || option == StringTable.Text103()) {
                         errorOccurred = true;
                         continue;
                     }
-                    if (option == a.h.묵() || option == a.h.뮀() || option == a.h.뭩()) {
+                    if (option == StringTable.Text104() || option == StringTable.Text105() || option == StringTable.Text106()) {
                         noPause = true;
                         continue;
                     }
                     if (!System.IO.File.Exists(args[index])) {
                         string directory, pattern;
-                        global::물.물.j(args[index], out directory, out pattern);
+                        PathAnalyzer.Analyze(args[index], out directory, out pattern);
                         System.IO.DirectoryInfo root = new System.IO.DirectoryInfo(directory);
                         pending.Clear();
                         pending.Add(root);
@@ -131,7 +131,7 @@ namespace 물 {
                                 ProcessFile(file.FullName, decodeText, rawMode);
                             }
                             if (recursive) {
-                                pending.AddRange(current.GetDirectories(a.h.묎()));
+                                pending.AddRange(current.GetDirectories(StringTable.Text2()));
                             }
                         }
                     } else {
@@ -140,21 +140,21 @@ namespace 물 {
                 } catch (Exception ex) {
                     errorOccurred = true;
                     Console.WriteLine();
-                    Console.WriteLine(a.h.뭳());
+                    Console.WriteLine(StringTable.Text107());
                     Console.WriteLine(ex.Message);
                     Console.WriteLine();
                 }
             }
             if (errorOccurred && !noPause) {
-                Console.WriteLine(a.h.묡());
+                Console.WriteLine(StringTable.Text108());
                 Console.ReadKey(true);
             }
         }
         private static void ProcessFile(string path, bool? decodeText, bool rawMode) {
-            Console.WriteLine(a.h.뭒(), path);
+            Console.WriteLine(StringTable.Text109(), path);
             Console.Out.Flush();
             if (rawMode) {
-                if (string.Equals(System.IO.Path.GetExtension(path), a.h.묠(), StringComparison.CurrentCultureIgnoreCase)) {
+                if (string.Equals(System.IO.Path.GetExtension(path), StringTable.PackageExtension(), StringComparison.CurrentCultureIgnoreCase)) {
                     if (DecodeFile(path, OutputKind.Binary)) {
                         return;
                     }
@@ -174,17 +174,17 @@ namespace 물 {
             bool failed;
             try {
                 string extension = System.IO.Path.GetExtension(path);
-                bool isJournal = string.Equals(extension, a.h.묠(), StringComparison.CurrentCultureIgnoreCase);
+                bool isJournal = string.Equals(extension, StringTable.PackageExtension(), StringComparison.CurrentCultureIgnoreCase);
                 if (string.IsNullOrEmpty(outputDirectory)) {
-                    outputPath = System.IO.Path.ChangeExtension(path, a.h.묳() + extension);
+                    outputPath = System.IO.Path.ChangeExtension(path, StringTable.Text110() + extension);
                 } else {
                     outputPath = System.IO.Path.Combine(outputDirectory, System.IO.Path.GetFileName(path));
                 }
                 if (isJournal && kind != OutputKind.Binary) {
                     if (string.IsNullOrEmpty(extension)) {
-                        outputPath += a.h.묿();
+                        outputPath += StringTable.Text111();
                     } else {
-                        outputPath = System.IO.Path.ChangeExtension(outputPath, a.h.묿());
+                        outputPath = System.IO.Path.ChangeExtension(outputPath, StringTable.Text111());
                     }
                 }
                 if (skipUpToDate && System.IO.File.Exists(outputPath)) {
@@ -197,15 +197,15 @@ namespace 물 {
                 using (System.IO.FileStream output = new System.IO.FileStream(outputPath, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.Read)) {
                     outputCreated = true;
                     if (kind == OutputKind.Text) {
-                        string text = 묔.물(path, decodeParameter1, decodeParameter2, filter);
+                        string text = JournalDecoder.Decode(path, decodeParameter1, decodeParameter2, filter);
                         using (System.IO.StreamWriter writer = new System.IO.StreamWriter(output, new System.Text.UTF8Encoding(false))) {
                             writer.Write(text);
                             writer.Close();
                         }
                     } else if (kind == OutputKind.Binary) {
-                        묔.물(path, decodeParameter1, decodeParameter2, null);
-                        byte[] data = 묔.묎(path, decodeParameter1, decodeParameter2);
-                        using (System.IO.Stream stream = 묔.물(path, data)) {
+                        JournalDecoder.Decode(path, decodeParameter1, decodeParameter2, null);
+                        byte[] data = JournalDecoder.GetKey(path, decodeParameter1, decodeParameter2);
+                        using (System.IO.Stream stream = JournalDecoder.Decrypt(path, data)) {
                             byte[] buffer = new byte[stream.Length];
                             stream.Read(buffer, 0, buffer.Length);
                             output.Write(buffer, 0, buffer.Length);
@@ -219,9 +219,9 @@ namespace 물 {
                 failed = true;
                 errorOccurred = true;
                 Console.WriteLine();
-                Console.WriteLine(a.h.묺());
+                Console.WriteLine(StringTable.Text112());
                 Console.WriteLine(ex.Message);
-                Console.WriteLine(a.h.묺());
+                Console.WriteLine(StringTable.Text112());
                 Console.WriteLine();
                 if (outputCreated && !string.IsNullOrEmpty(outputPath)) {
                     try {
@@ -235,7 +235,7 @@ namespace 물 {
         }
         private static void ShowUsage() {
             if (!usageShown) {
-                Console.WriteLine(a.h.뭾());
+                Console.WriteLine(StringTable.Text113());
             }
             usageShown = true;
         }
