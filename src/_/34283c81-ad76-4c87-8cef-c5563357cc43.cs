@@ -51,7 +51,7 @@ namespace JournalDecode
             if (경로.Contains("*"))
             {
                 int separatorIndex = 경로.LastIndexOfAny(new[] { '\\', '/' });
-                폴더 = separatorIndex < 0 ? "." : 경로.Remove(separatorIndex);
+                폴더 = separatorIndex < 0 ? "." : 경로.Remove(separatorIndex == 0 || 경로[separatorIndex - 1] == ':' ? separatorIndex + 1 : separatorIndex); // 루트(\, E:\)는 구분자를 남김
                 파일 = Path.GetFileName(경로);
 
                 return PathAnalyzer.PathKind.Filter;

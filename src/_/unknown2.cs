@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using System.Xml;
 
@@ -114,7 +115,7 @@ namespace JournalDecode
 
             string removal;
 
-            if (counts == null)
+            if (counts == null || !string.IsNullOrEmpty(ShownElements))
             {
                 counts = new Dictionary<string, int>(25);
                 foreach (XmlNode child in 문서.DocumentElement)
@@ -146,7 +147,7 @@ namespace JournalDecode
                     문서.DocumentElement.NamespaceURI);
 
                 string query = Telbetec.Utils.XML.XmlSupport.FixupXpath(path, "ns"); // 네임스페이스가 명시되지 않았다면 기본 네임스페이스 사용
-                foreach (XmlNode node in 문서.DocumentElement.SelectNodes(query, namespaces))
+                foreach (XmlNode node in 문서.DocumentElement.SelectNodes(query, namespaces).Cast<XmlNode>().ToList())
                 {
                     XmlNode parent = node.ParentNode;
                     if (node.PreviousSibling != null && node.PreviousSibling.NodeType == XmlNodeType.Whitespace)

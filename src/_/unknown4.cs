@@ -294,6 +294,8 @@ namespace JournalDecode
             }
 
             baseStream.Write(버퍼, 오프셋, 개수);
+
+            position += (uint)개수;
         }
     }
 }

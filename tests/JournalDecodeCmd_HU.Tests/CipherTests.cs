@@ -55,5 +55,18 @@ namespace JournalDecode.Tests
 
             Assert.Equal(package, plain.ToArray());
         }
+
+        [Fact]
+        public void LimitedStreamWritesUpToItsLimit()
+        {
+            MemoryStream target = new MemoryStream();
+            LimitedStream limited = new LimitedStream(target, 5);
+
+            limited.Write(new byte[] { 1, 2, 3 }, 0, 3);
+            limited.Write(new byte[] { 4, 5, 6 }, 0, 3);
+
+            Assert.Equal(new byte[] { 1, 2, 3, 4, 5 }, target.ToArray());
+            Assert.Equal(5, limited.Position);
+        }
     }
 }

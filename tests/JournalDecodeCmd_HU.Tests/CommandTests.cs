@@ -60,6 +60,16 @@ namespace JournalDecode.Tests
         }
 
         [Fact]
+        public void MaskAtRootSearchesTheRoot()
+        {
+            string output = Run("/nowait", "/" + Guid.NewGuid() + "*.p7b");
+
+            Assert.DoesNotContain(StringTable.Text107(), output);
+            Telbetec.Utils.AdvPath.SplitSrcPath(@"E:\*.xml", out string path, out _);
+            Assert.Equal(@"E:\", path);
+        }
+
+        [Fact]
         public void UpdateLeavesNewerOutput()
         {
             string path = Write("journal.p7b", Package(Text));

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using System.Xml;
 using Telbetec.Utils.XML;
@@ -81,7 +82,7 @@ namespace Telbetec.JrnDecoderHU
 			if (object.ReferenceEquals(null, xmlDoc))
 				return;
 
-			if (object.ReferenceEquals(null, this.list))
+			if (object.ReferenceEquals(null, this.list) || !string.IsNullOrEmpty(this.leave))
 				{
 				this.list = new Dictionary<string, int>(25);
 
@@ -109,7 +110,7 @@ namespace Telbetec.JrnDecoderHU
 				XmlNamespaceManager nsmgr = new XmlNamespaceManager(xmlDoc.NameTable);
 				nsmgr.AddNamespace("ns", xmlDoc.DocumentElement.NamespaceURI);
 
-				XmlNodeList nodes = xmlDoc.DocumentElement.SelectNodes(XmlSupport.FixupXpath(xpath, "ns"), nsmgr);
+				List<XmlNode> nodes = xmlDoc.DocumentElement.SelectNodes(XmlSupport.FixupXpath(xpath, "ns"), nsmgr).Cast<XmlNode>().ToList();
 
 				foreach (XmlNode node in nodes)
 				    {

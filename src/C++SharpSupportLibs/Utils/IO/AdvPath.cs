@@ -35,7 +35,9 @@ namespace Telbetec.Utils
 
 			if (filesPathMask.Contains("\\"))
 				{
-				path = filesPathMask.Remove(filesPathMask.LastIndexOf('\\'));
+				int separator = filesPathMask.LastIndexOf('\\');
+				// keep the separator of a root ("\" or "E:\")
+				path = filesPathMask.Remove(separator == 0 || filesPathMask[separator - 1] == ':' ? separator + 1 : separator);
 				fileMask = Path.GetFileName(filesPathMask);
 				return eSplitMode.PathMask;
 				}
