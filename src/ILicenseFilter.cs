@@ -1,0 +1,8 @@
+using System.Xml;
+namespace JournalDecode
+{
+    internal interface ILicenseFilter
+    {
+        void Apply(XmlDocument document);
+    }
+}
