@@ -41,27 +41,27 @@ namespace JournalDecode {
                         continue;
                     }
                     string option = args[index].ToLower();
-                    if (option == StringTable.Text44() || option == StringTable.Text45() || option == StringTable.Text46() || option == StringTable.Text47()
-                        || option == StringTable.Text48() || option == StringTable.Text49() || option == StringTable.Text50() || option == StringTable.Text51()) {
+                    if (option == StringTable.OutputOption1() || option == StringTable.OutputOption2() || option == StringTable.OutputOption3() || option == StringTable.OutputOption4()
+                        || option == StringTable.OutputOption5() || option == StringTable.OutputOption6() || option == StringTable.OutputOption7() || option == StringTable.OutputOption8()) {
                         index++;
                         if (index < args.Length) {
                             outputDirectory = args[index];
                         }
                         continue;
                     }
-                    if (option == StringTable.Text52() || option == StringTable.Text53() || option == StringTable.Text54() || option == StringTable.Text55()
-                        || option == StringTable.Text56()) {
+                    if (option == StringTable.UpdateOption1() || option == StringTable.UpdateOption2() || option == StringTable.UpdateOption3() || option == StringTable.UpdateOption4()
+                        || option == StringTable.UpdateOption5()) {
                         skipUpToDate = true;
                         continue;
                     }
-                    if (option == StringTable.Text57() || option == StringTable.Text58() || option == StringTable.Text59() || option == StringTable.Text60()
-                        || option == StringTable.Text61() || option == StringTable.Text62() || option == StringTable.Text63()) {
+                    if (option == StringTable.HelpOption1() || option == StringTable.HelpOption2() || option == StringTable.HelpOption3() || option == StringTable.HelpOption4()
+                        || option == StringTable.HelpOption5() || option == StringTable.HelpOption6() || option == StringTable.HelpOption7()) {
                         ShowUsage();
                         continue;
                     }
-                    if (option == StringTable.Text64() || option == StringTable.Text65() || option == StringTable.Text66() || option == StringTable.Text67()
-                        || option == StringTable.Text68() || option == StringTable.Text69() || option == StringTable.Text70() || option == StringTable.Text71()
-                        || option == StringTable.Text72() || option == StringTable.Text73() || option == StringTable.Text74()) {
+                    if (option == StringTable.LeaveOption1() || option == StringTable.LeaveOption2() || option == StringTable.LeaveOption3() || option == StringTable.LeaveOption4()
+                        || option == StringTable.LeaveOption5() || option == StringTable.LeaveOption6() || option == StringTable.LeaveOption7() || option == StringTable.LeaveOption8()
+                        || option == StringTable.LeaveOption9() || option == StringTable.LeaveOption10() || option == StringTable.LeaveOption11()) {
                         if (filter == null) {
                             filter = new License();
                         }
@@ -71,9 +71,9 @@ namespace JournalDecode {
                         }
                         continue;
                     }
-                    if (option == StringTable.Text75() || option == StringTable.Text76() || option == StringTable.Text77() || option == StringTable.Text78()
-                        || option == StringTable.Text79() || option == StringTable.Text80() || option == StringTable.Text81() || option == StringTable.Text82()
-                        || option == StringTable.Text83() || option == StringTable.Text84() || option == StringTable.Text85()) {
+                    if (option == StringTable.RemoveOption1() || option == StringTable.RemoveOption2() || option == StringTable.RemoveOption3() || option == StringTable.RemoveOption4()
+                        || option == StringTable.RemoveOption5() || option == StringTable.RemoveOption6() || option == StringTable.RemoveOption7() || option == StringTable.RemoveOption8()
+                        || option == StringTable.RemoveOption9() || option == StringTable.RemoveOption10() || option == StringTable.RemoveOption11()) {
                         if (filter == null) {
                             filter = new License();
                         }
@@ -83,38 +83,38 @@ namespace JournalDecode {
                         }
                         continue;
                     }
-                    if (option == StringTable.Text86() || option == StringTable.Text87() || option == StringTable.Text88() || option == StringTable.Text89()
-                        || option == StringTable.Text90()) {
+                    if (option == StringTable.RecursiveOption1() || option == StringTable.RecursiveOption2() || option == StringTable.RecursiveOption3() || option == StringTable.RecursiveOption4()
+                        || option == StringTable.RecursiveOption5()) {
                         recursive = true;
                         continue;
                     }
-                    if (option == StringTable.Text91() || option == StringTable.Text92()) {
+                    if (option == StringTable.ApOption1() || option == StringTable.ApOption2()) {
                         index++;
                         if (index < args.Length) {
                             decodeParameter1 = args[index];
                         }
                         continue;
                     }
-                    if (option == StringTable.Text93() || option == StringTable.Text94()) {
+                    if (option == StringTable.SerialOption1() || option == StringTable.SerialOption2()) {
                         index++;
                         if (index < args.Length) {
                             decodeParameter2 = args[index];
                         }
                         continue;
                     }
-                    if (option == StringTable.Text95() || option == StringTable.Text96() || option == StringTable.Text97()) {
+                    if (option == StringTable.XmlOption1() || option == StringTable.XmlOption2() || option == StringTable.XmlOption3()) {
                         decodeText = true;
                         continue;
                     }
-                    if (option == StringTable.Text98() || option == StringTable.Text99() || option == StringTable.Text100()) {
+                    if (option == StringTable.PackageOption1() || option == StringTable.PackageOption2() || option == StringTable.PackageOption3()) {
                         rawMode = true;
                         continue;
                     }
-                    if (option == StringTable.Text101() || option == StringTable.Text102() || option == StringTable.Text103()) {
+                    if (option == StringTable.WaitOption1() || option == StringTable.WaitOption2() || option == StringTable.WaitOption3()) {
                         errorOccurred = true;
                         continue;
                     }
-                    if (option == StringTable.Text104() || option == StringTable.Text105() || option == StringTable.Text106()) {
+                    if (option == StringTable.NoWaitOption1() || option == StringTable.NoWaitOption2() || option == StringTable.NoWaitOption3()) {
                         noPause = true;
                         continue;
                     }
@@ -131,7 +131,7 @@ namespace JournalDecode {
                                 ProcessFile(file.FullName, decodeText, rawMode);
                             }
                             if (recursive) {
-                                pending.AddRange(current.GetDirectories(StringTable.Text2()));
+                                pending.AddRange(current.GetDirectories(StringTable.SubdirectoryPattern()));
                             }
                         }
                     } else {
@@ -140,18 +140,18 @@ namespace JournalDecode {
                 } catch (Exception ex) {
                     errorOccurred = true;
                     Console.WriteLine();
-                    Console.WriteLine(StringTable.Text107());
+                    Console.WriteLine(StringTable.ErrorBanner());
                     Console.WriteLine(ex.Message);
                     Console.WriteLine();
                 }
             }
             if (errorOccurred && !noPause) {
-                Console.WriteLine(StringTable.Text108());
+                Console.WriteLine(StringTable.KeyPrompt());
                 Console.ReadKey(true);
             }
         }
         private static void ProcessFile(string path, bool? decodeText, bool rawMode) {
-            Console.WriteLine(StringTable.Text109(), path);
+            Console.WriteLine(StringTable.FileLineFormat(), path);
             Console.Out.Flush();
             if (rawMode) {
                 if (string.Equals(System.IO.Path.GetExtension(path), StringTable.PackageExtension(), StringComparison.CurrentCultureIgnoreCase)) {
@@ -176,15 +176,15 @@ namespace JournalDecode {
                 string extension = System.IO.Path.GetExtension(path);
                 bool isJournal = string.Equals(extension, StringTable.PackageExtension(), StringComparison.CurrentCultureIgnoreCase);
                 if (string.IsNullOrEmpty(outputDirectory)) {
-                    outputPath = System.IO.Path.ChangeExtension(path, StringTable.Text110() + extension);
+                    outputPath = System.IO.Path.ChangeExtension(path, StringTable.OutputSuffix() + extension);
                 } else {
                     outputPath = System.IO.Path.Combine(outputDirectory, System.IO.Path.GetFileName(path));
                 }
                 if (isJournal && kind != OutputKind.Binary) {
                     if (string.IsNullOrEmpty(extension)) {
-                        outputPath += StringTable.Text111();
+                        outputPath += StringTable.DecodedExtension();
                     } else {
-                        outputPath = System.IO.Path.ChangeExtension(outputPath, StringTable.Text111());
+                        outputPath = System.IO.Path.ChangeExtension(outputPath, StringTable.DecodedExtension());
                     }
                 }
                 if (skipUpToDate && System.IO.File.Exists(outputPath)) {
@@ -219,9 +219,9 @@ namespace JournalDecode {
                 failed = true;
                 errorOccurred = true;
                 Console.WriteLine();
-                Console.WriteLine(StringTable.Text112());
+                Console.WriteLine(StringTable.ErrorSeparator());
                 Console.WriteLine(ex.Message);
-                Console.WriteLine(StringTable.Text112());
+                Console.WriteLine(StringTable.ErrorSeparator());
                 Console.WriteLine();
                 if (outputCreated && !string.IsNullOrEmpty(outputPath)) {
                     try {
@@ -235,7 +235,7 @@ namespace JournalDecode {
         }
         private static void ShowUsage() {
             if (!usageShown) {
-                Console.WriteLine(StringTable.Text113());
+                Console.WriteLine(StringTable.Usage());
             }
             usageShown = true;
         }

@@ -663,7 +663,7 @@ namespace JournalDecode
 
             string text = Encoding.UTF8.GetString(buffer, 0, count);
 
-            if (!text.StartsWith(StringTable.SignedHeader()))
+            if (!text.StartsWith(StringTable.XmlHeader()))
             {
                 return JournalDecoder.Rewind(스트림, buffer, start, count); // 머리글로 시작하지 않으면 원본 그대로 사용
             }
@@ -728,7 +728,7 @@ namespace JournalDecode
             }
             else
             {
-                return StringTable.ClosingTagStart() + tag.Substring(1, end - 1) + StringTable.Text36();
+                return StringTable.ClosingTagStart() + tag.Substring(1, end - 1) + StringTable.ClosingTagEnd();
             }
         }
 

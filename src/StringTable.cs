@@ -29,7 +29,7 @@ namespace JournalDecode
         {
             return Cache[1] ?? Decode(1, 13, 1);
         }
-        public static string Text2()
+        public static string SubdirectoryPattern()
         {
             return Cache[2] ?? Decode(2, 14, 3);
         }
@@ -149,7 +149,7 @@ namespace JournalDecode
         {
             return Cache[31] ?? Decode(31, 311, 0);
         }
-        public static string SignedHeader()
+        public static string XmlHeader()
         {
             return Cache[32] ?? Decode(32, 311, 5);
         }
@@ -165,7 +165,7 @@ namespace JournalDecode
         {
             return Cache[35] ?? Decode(35, 360, 2);
         }
-        public static string Text36()
+        public static string ClosingTagEnd()
         {
             return Cache[36] ?? Decode(36, 362, 1);
         }
@@ -197,283 +197,283 @@ namespace JournalDecode
         {
             return Cache[43] ?? Decode(43, 428, 3);
         }
-        public static string Text44()
+        public static string OutputOption1()
         {
             return Cache[44] ?? Decode(44, 431, 2);
         }
-        public static string Text45()
+        public static string OutputOption2()
         {
             return Cache[45] ?? Decode(45, 433, 2);
         }
-        public static string Text46()
+        public static string OutputOption3()
         {
             return Cache[46] ?? Decode(46, 435, 4);
         }
-        public static string Text47()
+        public static string OutputOption4()
         {
             return Cache[47] ?? Decode(47, 439, 4);
         }
-        public static string Text48()
+        public static string OutputOption5()
         {
             return Cache[48] ?? Decode(48, 443, 5);
         }
-        public static string Text49()
+        public static string OutputOption6()
         {
             return Cache[49] ?? Decode(49, 448, 7);
         }
-        public static string Text50()
+        public static string OutputOption7()
         {
             return Cache[50] ?? Decode(50, 455, 7);
         }
-        public static string Text51()
+        public static string OutputOption8()
         {
             return Cache[51] ?? Decode(51, 462, 8);
         }
-        public static string Text52()
+        public static string UpdateOption1()
         {
             return Cache[52] ?? Decode(52, 470, 2);
         }
-        public static string Text53()
+        public static string UpdateOption2()
         {
             return Cache[53] ?? Decode(53, 472, 2);
         }
-        public static string Text54()
+        public static string UpdateOption3()
         {
             return Cache[54] ?? Decode(54, 474, 7);
         }
-        public static string Text55()
+        public static string UpdateOption4()
         {
             return Cache[55] ?? Decode(55, 481, 7);
         }
-        public static string Text56()
+        public static string UpdateOption5()
         {
             return Cache[56] ?? Decode(56, 488, 8);
         }
-        public static string Text57()
+        public static string HelpOption1()
         {
             return Cache[57] ?? Decode(57, 496, 2);
         }
-        public static string Text58()
+        public static string HelpOption2()
         {
             return Cache[58] ?? Decode(58, 498, 2);
         }
-        public static string Text59()
+        public static string HelpOption3()
         {
             return Cache[59] ?? Decode(59, 500, 2);
         }
-        public static string Text60()
+        public static string HelpOption4()
         {
             return Cache[60] ?? Decode(60, 502, 2);
         }
-        public static string Text61()
+        public static string HelpOption5()
         {
             return Cache[61] ?? Decode(61, 504, 5);
         }
-        public static string Text62()
+        public static string HelpOption6()
         {
             return Cache[62] ?? Decode(62, 509, 5);
         }
-        public static string Text63()
+        public static string HelpOption7()
         {
             return Cache[63] ?? Decode(63, 514, 6);
         }
-        public static string Text64()
+        public static string LeaveOption1()
         {
             return Cache[64] ?? Decode(64, 520, 3);
         }
-        public static string Text65()
+        public static string LeaveOption2()
         {
             return Cache[65] ?? Decode(65, 523, 6);
         }
-        public static string Text66()
+        public static string LeaveOption3()
         {
             return Cache[66] ?? Decode(66, 529, 10);
         }
-        public static string Text67()
+        public static string LeaveOption4()
         {
             return Cache[67] ?? Decode(67, 539, 11);
         }
-        public static string Text68()
+        public static string LeaveOption5()
         {
             return Cache[68] ?? Decode(68, 550, 3);
         }
-        public static string Text69()
+        public static string LeaveOption6()
         {
             return Cache[69] ?? Decode(69, 553, 6);
         }
-        public static string Text70()
+        public static string LeaveOption7()
         {
             return Cache[70] ?? Decode(70, 559, 10);
         }
-        public static string Text71()
+        public static string LeaveOption8()
         {
             return Cache[71] ?? Decode(71, 569, 11);
         }
-        public static string Text72()
+        public static string LeaveOption9()
         {
             return Cache[72] ?? Decode(72, 580, 7);
         }
-        public static string Text73()
+        public static string LeaveOption10()
         {
             return Cache[73] ?? Decode(73, 587, 11);
         }
-        public static string Text74()
+        public static string LeaveOption11()
         {
             return Cache[74] ?? Decode(74, 598, 12);
         }
-        public static string Text75()
+        public static string RemoveOption1()
         {
             return Cache[75] ?? Decode(75, 610, 3);
         }
-        public static string Text76()
+        public static string RemoveOption2()
         {
             return Cache[76] ?? Decode(76, 613, 7);
         }
-        public static string Text77()
+        public static string RemoveOption3()
         {
             return Cache[77] ?? Decode(77, 620, 11);
         }
-        public static string Text78()
+        public static string RemoveOption4()
         {
             return Cache[78] ?? Decode(78, 631, 12);
         }
-        public static string Text79()
+        public static string RemoveOption5()
         {
             return Cache[79] ?? Decode(79, 643, 3);
         }
-        public static string Text80()
+        public static string RemoveOption6()
         {
             return Cache[80] ?? Decode(80, 646, 7);
         }
-        public static string Text81()
+        public static string RemoveOption7()
         {
             return Cache[81] ?? Decode(81, 653, 11);
         }
-        public static string Text82()
+        public static string RemoveOption8()
         {
             return Cache[82] ?? Decode(82, 664, 12);
         }
-        public static string Text83()
+        public static string RemoveOption9()
         {
             return Cache[83] ?? Decode(83, 676, 8);
         }
-        public static string Text84()
+        public static string RemoveOption10()
         {
             return Cache[84] ?? Decode(84, 684, 12);
         }
-        public static string Text85()
+        public static string RemoveOption11()
         {
             return Cache[85] ?? Decode(85, 696, 13);
         }
-        public static string Text86()
+        public static string RecursiveOption1()
         {
             return Cache[86] ?? Decode(86, 709, 2);
         }
-        public static string Text87()
+        public static string RecursiveOption2()
         {
             return Cache[87] ?? Decode(87, 711, 2);
         }
-        public static string Text88()
+        public static string RecursiveOption3()
         {
             return Cache[88] ?? Decode(88, 713, 10);
         }
-        public static string Text89()
+        public static string RecursiveOption4()
         {
             return Cache[89] ?? Decode(89, 723, 10);
         }
-        public static string Text90()
+        public static string RecursiveOption5()
         {
             return Cache[90] ?? Decode(90, 733, 11);
         }
-        public static string Text91()
+        public static string ApOption1()
         {
             return Cache[91] ?? Decode(91, 744, 3);
         }
-        public static string Text92()
+        public static string ApOption2()
         {
             return Cache[92] ?? Decode(92, 747, 3);
         }
-        public static string Text93()
+        public static string SerialOption1()
         {
             return Cache[93] ?? Decode(93, 750, 3);
         }
-        public static string Text94()
+        public static string SerialOption2()
         {
             return Cache[94] ?? Decode(94, 753, 3);
         }
-        public static string Text95()
+        public static string XmlOption1()
         {
             return Cache[95] ?? Decode(95, 756, 4);
         }
-        public static string Text96()
+        public static string XmlOption2()
         {
             return Cache[96] ?? Decode(96, 760, 4);
         }
-        public static string Text97()
+        public static string XmlOption3()
         {
             return Cache[97] ?? Decode(97, 764, 5);
         }
-        public static string Text98()
+        public static string PackageOption1()
         {
             return Cache[98] ?? Decode(98, 769, 4);
         }
-        public static string Text99()
+        public static string PackageOption2()
         {
             return Cache[99] ?? Decode(99, 773, 4);
         }
-        public static string Text100()
+        public static string PackageOption3()
         {
             return Cache[100] ?? Decode(100, 777, 5);
         }
-        public static string Text101()
+        public static string WaitOption1()
         {
             return Cache[101] ?? Decode(101, 782, 5);
         }
-        public static string Text102()
+        public static string WaitOption2()
         {
             return Cache[102] ?? Decode(102, 787, 5);
         }
-        public static string Text103()
+        public static string WaitOption3()
         {
             return Cache[103] ?? Decode(103, 792, 6);
         }
-        public static string Text104()
+        public static string NoWaitOption1()
         {
             return Cache[104] ?? Decode(104, 798, 7);
         }
-        public static string Text105()
+        public static string NoWaitOption2()
         {
             return Cache[105] ?? Decode(105, 805, 7);
         }
-        public static string Text106()
+        public static string NoWaitOption3()
         {
             return Cache[106] ?? Decode(106, 812, 8);
         }
-        public static string Text107()
+        public static string ErrorBanner()
         {
             return Cache[107] ?? Decode(107, 820, 21);
         }
-        public static string Text108()
+        public static string KeyPrompt()
         {
             return Cache[108] ?? Decode(108, 841, 25);
         }
-        public static string Text109()
+        public static string FileLineFormat()
         {
             return Cache[109] ?? Decode(109, 866, 9);
         }
-        public static string Text110()
+        public static string OutputSuffix()
         {
             return Cache[110] ?? Decode(110, 875, 4);
         }
-        public static string Text111()
+        public static string DecodedExtension()
         {
             return Cache[111] ?? Decode(111, 879, 4);
         }
-        public static string Text112()
+        public static string ErrorSeparator()
         {
             return Cache[112] ?? Decode(112, 883, 21);
         }
-        public static string Text113()
+        public static string Usage()
         {
             return Cache[113] ?? Decode(113, 904, 892);
         }

@@ -18,7 +18,7 @@ namespace JournalDecode.Tests
             {
                 string output = Run("/nowait", "/ap", ApNumber, "/sn", "CM12", path);
 
-                Assert.Contains(StringTable.Text112(), output);
+                Assert.Contains(StringTable.ErrorSeparator(), output);
                 Assert.False(File.Exists(Path.ChangeExtension(path, ".dec.xml")));
             }
         }

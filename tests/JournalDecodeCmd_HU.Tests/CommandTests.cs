@@ -43,7 +43,7 @@ namespace JournalDecode.Tests
 
             string output = Run("/nowait", "/ap", "A00000000", "/sn", "XYZ", path);
 
-            Assert.Contains(StringTable.Text112(), output);
+            Assert.Contains(StringTable.ErrorSeparator(), output);
             Assert.False(File.Exists(Path.Combine(Folder, "journal.dec.xml")));
         }
 
@@ -64,7 +64,7 @@ namespace JournalDecode.Tests
         {
             string output = Run("/nowait", "/" + Guid.NewGuid() + "*.p7b");
 
-            Assert.DoesNotContain(StringTable.Text107(), output);
+            Assert.DoesNotContain(StringTable.ErrorBanner(), output);
             Telbetec.Utils.AdvPath.SplitSrcPath(@"E:\*.xml", out string path, out _);
             Assert.Equal(@"E:\", path);
         }
@@ -88,8 +88,8 @@ namespace JournalDecode.Tests
 
             string output = Run("/nowait", "/ap", "", "/sn", "", path);
 
-            Assert.Contains(StringTable.Text112(), output);
-            Assert.DoesNotContain(StringTable.Text108(), output);
+            Assert.Contains(StringTable.ErrorSeparator(), output);
+            Assert.DoesNotContain(StringTable.KeyPrompt(), output);
         }
     }
 }
