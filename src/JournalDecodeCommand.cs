@@ -6,8 +6,8 @@ namespace JournalDecode {
         private static bool skipUpToDate;
         private static string outputDirectory;
         private static License filter;
-        private static string decodeParameter1;
-        private static string decodeParameter2;
+        private static string apNumber;
+        private static string serialNumber;
         private enum OutputKind {
             Text,
             Binary,
@@ -91,14 +91,14 @@ namespace JournalDecode {
                     if (option == StringTable.ApOption1() || option == StringTable.ApOption2()) {
                         index++;
                         if (index < args.Length) {
-                            decodeParameter1 = args[index];
+                            apNumber = args[index];
                         }
                         continue;
                     }
                     if (option == StringTable.SerialOption1() || option == StringTable.SerialOption2()) {
                         index++;
                         if (index < args.Length) {
-                            decodeParameter2 = args[index];
+                            serialNumber = args[index];
                         }
                         continue;
                     }
@@ -174,13 +174,13 @@ namespace JournalDecode {
             bool failed;
             try {
                 string extension = System.IO.Path.GetExtension(path);
-                bool isJournal = string.Equals(extension, StringTable.PackageExtension(), StringComparison.CurrentCultureIgnoreCase);
+                bool isPackage = string.Equals(extension, StringTable.PackageExtension(), StringComparison.CurrentCultureIgnoreCase);
                 if (string.IsNullOrEmpty(outputDirectory)) {
                     outputPath = System.IO.Path.ChangeExtension(path, StringTable.OutputSuffix() + extension);
                 } else {
                     outputPath = System.IO.Path.Combine(outputDirectory, System.IO.Path.GetFileName(path));
                 }
-                if (isJournal && kind != OutputKind.Binary) {
+                if (isPackage && kind != OutputKind.Binary) {
                     if (string.IsNullOrEmpty(extension)) {
                         outputPath += StringTable.DecodedExtension();
                     } else {
@@ -197,15 +197,15 @@ namespace JournalDecode {
                 using (System.IO.FileStream output = new System.IO.FileStream(outputPath, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.Read)) {
                     outputCreated = true;
                     if (kind == OutputKind.Text) {
-                        string text = JournalDecoder.Decode(path, decodeParameter1, decodeParameter2, filter);
+                        string text = JournalDecoder.Decode(path, apNumber, serialNumber, filter);
                         using (System.IO.StreamWriter writer = new System.IO.StreamWriter(output, new System.Text.UTF8Encoding(false))) {
                             writer.Write(text);
                             writer.Close();
                         }
                     } else if (kind == OutputKind.Binary) {
-                        JournalDecoder.Decode(path, decodeParameter1, decodeParameter2, null);
-                        byte[] data = JournalDecoder.GetKey(path, decodeParameter1, decodeParameter2);
-                        using (System.IO.Stream stream = JournalDecoder.Decrypt(path, data)) {
+                        JournalDecoder.Decode(path, apNumber, serialNumber, null);
+                        byte[] key = JournalDecoder.GetKey(path, apNumber, serialNumber);
+                        using (System.IO.Stream stream = JournalDecoder.Decrypt(path, key)) {
                             byte[] buffer = new byte[stream.Length];
                             stream.Read(buffer, 0, buffer.Length);
                             output.Write(buffer, 0, buffer.Length);
