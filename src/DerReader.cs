@@ -10,22 +10,22 @@ namespace JournalDecode
         /// <summary>
         /// 태그 부호 (SEQUENCE)
         /// </summary>
-        public const byte TagSequence = (byte)0x30;
+        public const byte TagSequence = 0x30;
 
         /// <summary>
         /// 태그 부호 (OBJECT IDENTIFIER)
         /// </summary>
-        public const byte TagObjectIdentifier = (byte)0x06;
+        public const byte TagObjectIdentifier = 0x06;
 
         /// <summary>
         /// 태그 부호 (OCTET STRING)
         /// </summary>
-        public const byte TagOctetString = (byte)0x04;
+        public const byte TagOctetString = 0x04;
 
         /// <summary>
         /// 태그 부호 (EXPLICIT)
         /// </summary>
-        public const byte TagExplicit = (byte)0xA0;
+        public const byte TagExplicit = 0xA0;
 
         private readonly Stream stream;
 

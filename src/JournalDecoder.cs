@@ -202,8 +202,7 @@ namespace JournalDecode
 
                 if (node.PreviousSibling != null)
                 {
-                    XmlNodeType siblingType = node.PreviousSibling.NodeType;
-                    switch (siblingType)
+                    switch (node.PreviousSibling.NodeType)
                     {
                         case XmlNodeType.Whitespace:
                         case XmlNodeType.Text:
@@ -234,8 +233,7 @@ namespace JournalDecode
                     }
                     else
                     {
-                        XmlNodeType lastType = node.LastChild.NodeType;
-                        switch (lastType)
+                        switch (node.LastChild.NodeType)
                         {
                             case XmlNodeType.Text:
                             case XmlNodeType.Whitespace:
@@ -323,7 +321,6 @@ namespace JournalDecode
                             decrypted = true;
                         }
 
-                        long length = stream.Length;
                         DerReader reader = new DerReader(stream);
 
                         byte tag = reader.ReadTag();
@@ -348,7 +345,7 @@ namespace JournalDecode
                             }
                         }
 
-                        if (tag != 48)
+                        if (tag != DerReader.TagSequence)
                         {
                             throw new InvalidDataException();
                         }
@@ -369,7 +366,7 @@ namespace JournalDecode
                         JournalDecoder.CheckRemaining(reader.ReadLength(), stream);
 
                         tag = reader.ReadTag();
-                        if (tag != 48)
+                        if (tag != DerReader.TagSequence)
                         {
                             throw new InvalidDataException();
                         }
@@ -382,7 +379,7 @@ namespace JournalDecode
                             tag = reader.ReadTag();
                             uint elementLength = reader.ReadLength();
 
-                            if (tag == 48)
+                            if (tag == DerReader.TagSequence)
                             {
                                 long start = stream.Position;
                                 if (reader.MatchObjectIdentifier(DerReader.DigestedDataOid))
@@ -668,7 +665,7 @@ namespace JournalDecode
                 return JournalDecoder.Rewind(스트림, buffer, start, count); // 머리글로 시작하지 않으면 원본 그대로 사용
             }
 
-            System.Text.RegularExpressions.MatchCollection matches = System.Text.RegularExpressions.Regex.Matches(text, StringTable.OpenTagPattern());
+            MatchCollection matches = Regex.Matches(text, StringTable.OpenTagPattern());
 
             if (matches == null || matches.Count < 1)
             {
@@ -677,8 +674,7 @@ namespace JournalDecode
 
             StringBuilder closing = new StringBuilder(1024);
 
-            foreach
-                (System.Text.RegularExpressions.Match match in matches)
+            foreach (Match match in matches)
             {
                 string closingTag = JournalDecoder.GetClosingTag(text, match);
                 if (!string.IsNullOrEmpty(closingTag) && text.IndexOf(closingTag, match.Index) < 0) // 닫힌 태그 생성됐는데 닫힌 태그 없을 경우 더함
@@ -700,7 +696,7 @@ namespace JournalDecode
             return new MemoryStream(buffer, 0, count + closingText.Length, false);
         }
 
-        private static string GetClosingTag(string 대상, System.Text.RegularExpressions.Match 성분)
+        private static string GetClosingTag(string 대상, Match 성분)
         {
             int start = 성분.Index;
             int end = 대상.IndexOf('>', start);

@@ -55,14 +55,14 @@ namespace JournalDecode
             List<string> names = new List<string>(counts.Keys);
             foreach (string name in names)
             {
-                counts[name] = -System.Math.Abs(counts[name]);
+                counts[name] = -Math.Abs(counts[name]);
             }
 
             foreach (string shown in ShownElements.Split('|'))
             {
                 if (counts.ContainsKey(shown))
                 {
-                    counts[shown] = System.Math.Abs(counts[shown]);
+                    counts[shown] = Math.Abs(counts[shown]);
                 }
             }
         }
